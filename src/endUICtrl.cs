@@ -1,0 +1,85 @@
+using UnityEngine;
+
+/// <summary>
+/// End-of-game panel showing rescued and lost counts, the current score and the best score.
+/// </summary>
+public class endUICtrl : MonoBehaviour
+{
+	public tk2dTextMesh saveNumText;
+	public tk2dTextMesh dieNumText;
+	public tk2dTextMesh nowScoreText;
+	public tk2dTextMesh bestScoreText;
+	public static int Top1Score;
+	public static int Top2Score;
+	public static int Top3Score;
+
+	public static endUICtrl _instance;
+	void Awake()
+	{
+		_instance = this;
+		saveNumText.text = GameController.saveNUm + " 人";
+		dieNumText.text = GameController.deathNum + " 人";
+		nowScoreText.text = GameController.score + " 分";
+		bestScoreText.text = Top1Score + " 分";
+	}
+
+	void OnEnable()
+	{
+		transform.position = new Vector3 (0f, 12f, 0f);
+
+		iTween.MoveTo (gameObject, new Vector3 (0f, 0f, 0f), 1.5f);
+		iTween.MoveTo (gameObject, iTween.Hash ("time", 1.5f,
+			"delay", 0.5f,
+			"position", new Vector3 (0f, 0f, 0f)));
+
+	}
+
+	/// <summary>
+	/// Merges nowScore into the saved top three, keeping them in descending order. Example: saved
+	/// 50,30,10 with nowScore 40 gives 50,40,30.
+	/// </summary>
+	public void ShowTopScore(int nowScore)
+	{
+		Top1Score = CYVETOPrefs.GetInt ("Top1Score");
+		Top2Score = CYVETOPrefs.GetInt ("Top2Score");
+		Top3Score = CYVETOPrefs.GetInt ("Top3Score");
+
+		int temp1, temp2;
+		// temp11 and temp22 order the old top two; temp2 and temp33 order the old third and the
+		// new score.
+		int temp11 = Mathf.Max (Top1Score, Top2Score);
+		int temp22 = Mathf.Min (Top1Score, Top2Score);
+		// A duplicate score still takes a slot, so two equal scores can fill two places.
+		int temp33 = Mathf.Min (Top3Score, nowScore);
+		temp2 = Mathf.Max (Top3Score, nowScore);
+		temp1 = Mathf.Max (temp11, temp2);
+		Top1Score = temp1;
+		if (temp11 >= temp2) {
+			if (temp22 >= temp2) {
+				Top2Score = temp22;
+				Top3Score = temp2;
+			} else if (temp22 < temp2) {
+				Top2Score = temp2;
+				Top3Score = Mathf.Max (temp22, temp33);
+			}
+		} else if (temp11 < temp2) {
+			if (temp33 > temp11) {
+				Top2Score = temp33;
+				Top3Score = temp11;
+			} else if (temp33 <= temp11) {
+				Top2Score = temp11;
+				Top3Score = Mathf.Max (temp22, temp33);
+			}
+		}
+		CYVETOPrefs.SetInt ("Top1Score", Top1Score);
+		CYVETOPrefs.SetInt ("Top2Score", Top2Score);
+		CYVETOPrefs.SetInt ("Top3Score", Top3Score);
+
+		saveNumText.text = GameController.saveNUm + " 人";
+		dieNumText.text = GameController.deathNum + " 人";
+		nowScoreText.text = nowScore + " 分";
+		bestScoreText.text = Top1Score + " 分";
+		bestScoreText.Commit ();
+	}
+
+}
