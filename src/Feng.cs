@@ -10,7 +10,7 @@ public class Feng : MonoBehaviour {
 		Invoke("FengPlay",0.5f);
 	}
 	
-	void Enable()
+	void OnEnable()
 	{
 		gameObject.GetComponent<tk2dSprite>().SetSprite("37");	
 	}

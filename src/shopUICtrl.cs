@@ -13,6 +13,7 @@ public class shopUICtrl : MonoBehaviour
 
 	void OnEnable()
 	{
+		StartCoroutine (show_ShopUI ());
 	}
 
 	/// <summary>
@@ -20,7 +21,10 @@ public class shopUICtrl : MonoBehaviour
 	/// entry.
 	/// </summary>
 	IEnumerator show_ShopUI(){
-		yield return new WaitForSeconds (0.2f);
+		float start = Time.realtimeSinceStartup;
+		while (Time.realtimeSinceStartup < start + 0.2f) {
+			yield return null;
+		}
 		Shop_1_UI_show ();
 		Shop_2_UI_show ();
 		Shop_3_UI_show ();
