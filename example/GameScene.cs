@@ -21,7 +21,6 @@ public class GameScene
 
 	public static GameScene Load (int width, int height, int seed)
 	{
-		Player.Reset ();
 		UnityEngine.Screen.width = width;
 		UnityEngine.Screen.height = height;
 		UnityEngine.Random.seed = seed;

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start: loads the game's scene, then reads one command a line and prints what the screen
-/// shows after each. Options: --size WIDTHxHEIGHT (640x960, portrait, by default), --seed N.
+/// shows after each. Options: --size WIDTHxHEIGHT (640x960, portrait, by default), --seed N, and
+/// --pref KEY=N for each pref a returning player has saved.
 /// </summary>
 public static class Program
 {
@@ -18,6 +19,9 @@ public static class Program
 				height = int.Parse (size [1]);
 			} else if (args [i] == "--seed") {
 				seed = int.Parse (args [i + 1]);
+			} else if (args [i] == "--pref") {
+				var pref = args [i + 1].Split ('=');
+				PlayerPrefs.SetInt (pref [0], int.Parse (pref [1]));
 			}
 		}
 		var scene = GameScene.Load (width, height, seed);

@@ -28,6 +28,7 @@ namespace UnityEngine
 			Time.time = Time.realtimeSinceStartup = 0;
 			Time.timeScale = 1;
 			PlayerPrefs.values.Clear ();
+			Input.SetMouse (0, 0, false, false, false);
 			AudioSource.heard.Clear ();
 		}
 
