@@ -309,8 +309,8 @@ public class GameScene
 		if (text != null) {
 			return part.name + "=" + text.text;
 		}
-		if (part.GetComponent<tk2dClippedSprite> () != null) {
-			return part.name + "=" + part.GetComponent<tk2dClippedSprite> ().ClipRect.width.ToString ("0.00", CultureInfo.InvariantCulture);
+		if (sprite is tk2dClippedSprite clipped) {
+			return part.name + "=" + clipped.ClipRect.width.ToString ("0.00", CultureInfo.InvariantCulture);
 		}
 		if (sprite != null && !part.GetComponent<Renderer> ().enabled) {
 			return null;
