@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly List<Object> destroyQueue = new List<Object> ();
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)> ();
-		static readonly Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo> ();
+		static readonly Dictionary<(System.Type, string), (MethodInfo method, bool takesValue)> methods = new Dictionary<(System.Type, string), (MethodInfo, bool)> ();
 		internal static bool loading;
 		internal static int frameCount;
 		public static bool quit;
@@ -38,7 +38,8 @@ namespace UnityEngine
 			loading = true;
 			build ();
 			loading = false;
-			foreach (var behaviour in Behaviours ().Where (b => !b.awoken).ToList ()) {
+			foreach (var behaviour in Behaviours ()) {
+				// An earlier Awake may have woken it, or turned its object off.
 				if (!behaviour.awoken && behaviour.gameObject.activeInHierarchy) {
 					Wake (behaviour);
 				}
@@ -198,15 +199,16 @@ namespace UnityEngine
 		internal static void Call (MonoBehaviour behaviour, string name, object value = null)
 		{
 			var key = (behaviour.GetType (), name);
-			MethodInfo method;
-			if (!methods.TryGetValue (key, out method)) {
-				method = methods [key] = key.Item1.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			(MethodInfo method, bool takesValue) found;
+			if (!methods.TryGetValue (key, out found)) {
+				var method = key.Item1.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				found = methods [key] = (method, method != null && method.GetParameters ().Length > 0);
 			}
-			if (method == null) {
+			if (found.method == null) {
 				return;
 			}
 			try {
-				method.Invoke (behaviour, method.GetParameters ().Length == 0 ? null : new[] { value });
+				found.method.Invoke (behaviour, found.takesValue ? new[] { value } : null);
 			} catch (TargetInvocationException e) {
 				System.Console.Error.WriteLine (e.InnerException);
 			}
