@@ -69,8 +69,8 @@ public class PeopleController : MonoBehaviour
         isFirst = true;
         canCtrl = false;
         peopleDie = false;
-        // True means this skydiver can still die; each death coroutine clears it so a second
-        // hazard hit in the same fall is ignored.
+        // True means this skydiver can still die or land; each death or landing coroutine clears it
+        // so a second hazard or boat hit in the same fall is ignored.
         isFistDie = true;
         isFirstCreatFish = true;
         isFirstGetScore = true;
@@ -290,7 +290,7 @@ public class PeopleController : MonoBehaviour
         #region 碰到小船得分
         // isFirstGetScore is cleared as the coroutine starts, so a second boat contact does not
         // score again. isHitBoad makes Update drift the body left on levels 3 and 5.
-        if(other.tag=="Boad" && isFirstGetScore)
+        if(other.tag=="Boad" && isFirstGetScore && isFistDie)
         {
             isHitBoad = true;
             StartCoroutine(triggerBoad());
@@ -346,6 +346,7 @@ public class PeopleController : MonoBehaviour
     IEnumerator triggerBoad()
     {
         isFirstGetScore = false;
+        isFistDie = false;
         if(open_shan)
         {
             canCtrl = false;
@@ -391,6 +392,7 @@ public class PeopleController : MonoBehaviour
     IEnumerator triggerShanDian()
     {
         isFistDie = false;
+        peopleDie = true;
         GameController.lifes--;
         GameController.deathNum++;
         yield return new WaitForSeconds(0.2f);
@@ -405,6 +407,7 @@ public class PeopleController : MonoBehaviour
     IEnumerator triggerUFO()
     {
         isFistDie = false;
+        peopleDie = true;
         GameController.lifes--;
         GameController.deathNum++;
         yield return new WaitForSeconds(0.2f);
@@ -424,6 +427,7 @@ public class PeopleController : MonoBehaviour
     {
         EffectMusicController.Instance.Play(dieClip);
         isFistDie = false;
+        peopleDie = true;
         yield return new WaitForSeconds(0.2f);
         rigidbody2D.velocity = (Vector2)new Vector3 (0, 0, 0);
         yield return new WaitForSeconds(0.2f);

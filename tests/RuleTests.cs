@@ -56,8 +56,11 @@ public class RuleTests : Play
 		Start ();
 		Run ("wait 2.6");
 		var diver = Skydiver (0, -2.5f);
-		Run ("wait 1");
+		Run ("wait 0.8");
 		Assert.Equal ("Die1", diver.GetComponent<tk2dSpriteAnimator> ().clipName);
+		// A fish that reaches the body on the boat takes no second life.
+		Spawn (Game.plane1Prefab.peoplePrefab.fishPrefab, 0, diver.transform.position.y);
+		Run ("wait 0.6");
 		Assert.Equal ((4, 1, 0), (GameController.lifes, GameController.deathNum, GameController.score));
 	}
 
@@ -70,6 +73,13 @@ public class RuleTests : Play
 		Assert.Single (All<FishCtrl> ());
 		Run ("wait 0.6");
 		Assert.Equal ((4, 1), (GameController.lifes, GameController.deathNum));
+
+		// Killed by the fish beside the scrolling boat of stage 3, the body that the boat then reaches dies once.
+		Run ("wait 1.6");
+		GameController.level = 3;
+		Skydiver (-1.36f, -3.55f);
+		Run ("wait 0.6");
+		Assert.Equal ((3, 2), (GameController.lifes, GameController.deathNum));
 	}
 
 	[Fact]
@@ -78,9 +88,11 @@ public class RuleTests : Play
 		Start ();
 		Spawn (Game.ufoPrefab, -1.5f, 0);
 		var diver = Skydiver (-1.5f, 0.5f);
-		Run ("wait 0.3");
+		// A tap while it dies opens no parachute.
+		Run ("wait 0.05", "tap 300 400", "wait 0.2");
 		Assert.Equal ("Die3", diver.GetComponent<tk2dSpriteAnimator> ().clipName);
 		Assert.Equal (4, GameController.lifes);
+		Assert.DoesNotContain ("openClip", Screen);
 
 		diver = Skydiver (-2.4f, -0.7f);
 		Run ("wait 0.05");
