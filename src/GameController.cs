@@ -16,7 +16,7 @@ public class GameController : MonoBehaviour
     public GameObject endUI;
 
     /// <summary>
-    /// Stage coroutines test run only when they start. Their loops test level alone.
+    /// Stage coroutines test run only when they start. Game over and the return to title stop them.
     /// </summary>
     public static bool run;
     /// <summary>
@@ -102,11 +102,12 @@ public class GameController : MonoBehaviour
     {
     }
     /// <summary>
-    /// Resets counters and icons only. It neither sets run nor starts a stage, so GameStart is
-    /// still needed to play again.
+    /// Stops the stage and resets counters and icons. It neither sets run nor starts a stage, so
+    /// GameStart is still needed to play again.
     /// </summary>
     void GameReturnTitleEvent()
     {
+        StopAllCoroutines();
         lifes = 5;
         score = 0;
         level = 1;
@@ -124,6 +125,7 @@ public class GameController : MonoBehaviour
         // Clearing run first keeps People_Lifes_NUM_Show from raising game over again on later
         // frames while lives stay at 0.
         run = false;
+        StopAllCoroutines();
         mainUI.gameObject.SetActive(false);
         endUI.gameObject.SetActive(true);
         // Hands the final score to endUICtrl for the top-score list.

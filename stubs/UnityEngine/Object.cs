@@ -290,6 +290,11 @@ namespace UnityEngine
 			return coroutine;
 		}
 
+		public void StopAllCoroutines ()
+		{
+			coroutines.Clear ();
+		}
+
 		public void Invoke (string methodName, float time)
 		{
 			StartCoroutine (InvokeLater (methodName, time));
