@@ -67,12 +67,20 @@ public class BasicButtonManager : MonoBehaviour {
 	{
 		isReturnTitle = false;
 		
-		// These subscriptions are never removed in OnDisable, so each Start on a new instance adds
-		// another handler to the static events.
+		// These subscriptions are removed in OnDestroy, so a destroyed instance leaves no handler on
+		// the static events.
 		GameEventManager.GameStart += GameStartEvent;
 		GameEventManager.GameNextLevel += GameNextLevelEvent;
 		GameEventManager.GameOver += GameOverEvent;
 		GameEventManager.GameReturnTitle += GameReturnTitleEvent;
+	}
+	
+	void OnDestroy ()
+	{
+		GameEventManager.GameStart -= GameStartEvent;
+		GameEventManager.GameNextLevel -= GameNextLevelEvent;
+		GameEventManager.GameOver -= GameOverEvent;
+		GameEventManager.GameReturnTitle -= GameReturnTitleEvent;
 	}
 	
 	// Update is called once per frame

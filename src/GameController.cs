@@ -65,6 +65,14 @@ public class GameController : MonoBehaviour
         GameEventManager.GameReturnTitle += GameReturnTitleEvent;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.GameStart -= GameStartEvent;
+        GameEventManager.GameNextLevel -= GameNextLevelEvent;
+        GameEventManager.GameOver -= GameOverEvent;
+        GameEventManager.GameReturnTitle -= GameReturnTitleEvent;
+    }
+
     void Update()
     {
         // The score is rebuilt as text every frame.

@@ -123,6 +123,14 @@ public class ShopButtonManager : MonoBehaviour
 		GameEventManager.GameReturnTitle += GameReturnTitleEvent;		//返回首页
 	}
 
+	void OnDestroy()
+	{
+		GameEventManager.GameStart -= GameStartEvent;
+		GameEventManager.GameNextLevel -= GameNextLevelEvent;
+		GameEventManager.GameOver -= GameOverEvent;
+		GameEventManager.GameReturnTitle -= GameReturnTitleEvent;
+	}
+
 	void GameStartEvent()
 	{
 		// Pausing with timeScale 0 and disabling the in-game shop button keeps the gift panel the

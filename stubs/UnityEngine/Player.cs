@@ -125,6 +125,9 @@ namespace UnityEngine
 			if (gameObject.activeInHierarchy) {
 				Toggle (gameObject, false, true);
 			}
+			foreach (var behaviour in gameObject.components.OfType<MonoBehaviour> ().Where (b => b.awoken).ToList ()) {
+				Call (behaviour, "OnDestroy");
+			}
 			foreach (var child in gameObject.transform.children.ToList ()) {
 				Remove (child.gameObject);
 			}
