@@ -56,9 +56,9 @@ public class BasicButtonManager : MonoBehaviour {
 	{
 		SSWPrefs.Init ("YOUR_APP_ID");
 		
-		// Only the sound effect sprite is refreshed here; the music sprite keeps its scene setting
-		// until the music button is first pressed.
+		// Both button sprites show the saved switches from the start.
 		ShowSoundEffectButton ();
+		ShowBGMusicButton ();
 		BackgroundMusicController.Instance.Play (musicClip_1);
 	}
 	
