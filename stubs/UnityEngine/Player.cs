@@ -195,7 +195,7 @@ namespace UnityEngine
 			if (behaviour.awoken && behaviour.enabled) {
 				Call (behaviour, "OnDisable");
 			}
-			behaviour.coroutines.Clear ();
+			behaviour.StopAllCoroutines ();
 		}
 
 		/// <summary>Calls a script's message by name, private ones too; an exception is logged, as Unity does, and play goes on.</summary>
