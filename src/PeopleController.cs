@@ -235,9 +235,8 @@ public class PeopleController : MonoBehaviour
         Vector2 direction_standard = direction / Mathf.Sqrt( direction.x * direction.x + direction.y * direction.y );  
         // Vector2.Angle only returns 0..180, so a downward swipe is mapped to 360 minus that
         // angle. Example: a swipe down-right at 45 degrees gives an angle of 315.
-        float y2 = (end.y > start.y) ? 1 : -1;
         float direction_angle = Vector2.Angle(direction, Vector2.right);
-        if(y2 == 1)
+        if(end.y > start.y)
         {
             angle = direction_angle;
         }
@@ -261,7 +260,7 @@ public class PeopleController : MonoBehaviour
         // along it.
         Vector3 pos = new Vector3(transform.position.x - direction_standard.x,transform.position.y - direction_standard.y,transform.position.z);
 
-        Feng animation =fengAnimastor.Spawn(pos,Quaternion.Euler (0, 0, angle));
+        fengAnimastor.Spawn(pos,Quaternion.Euler (0, 0, angle));
         EffectMusicController.Instance.Play(windClip);
     }
   
@@ -350,7 +349,7 @@ public class PeopleController : MonoBehaviour
         if(open_shan)
         {
             canCtrl = false;
-            rigidbody2D.velocity = (Vector2)new Vector3 (0, 0, 0);
+            rigidbody2D.velocity = Vector2.zero;
             peopleAnimation.Play("Jump3"); 
             // Switching the collider to a trigger stops it pushing the boat during the 0.7 s
             // delay.
@@ -372,7 +371,7 @@ public class PeopleController : MonoBehaviour
             canCtrl = false;
             // Clearing isFirst stops a later tap from opening the parachute on a dead skydiver.
             isFirst =false;
-            rigidbody2D.velocity = (Vector2)new Vector3 (0, 0, 0);
+            rigidbody2D.velocity = Vector2.zero;
             peopleAnimation.Play("Die1"); 
             GetComponent<BoxCollider2D>().isTrigger = true;
             EffectMusicController.Instance.Play(dieClip);
@@ -396,7 +395,7 @@ public class PeopleController : MonoBehaviour
         GameController.lifes--;
         GameController.deathNum++;
         yield return new WaitForSeconds(0.2f);
-        rigidbody2D.velocity = (Vector2)new Vector3 (0, 0, 0);
+        rigidbody2D.velocity = Vector2.zero;
         peopleAnimation.Play("Die2"); 
         EffectMusicController.Instance.Play(lightClip);
         yield return new WaitForSeconds(0.3f);
@@ -411,7 +410,7 @@ public class PeopleController : MonoBehaviour
         GameController.lifes--;
         GameController.deathNum++;
         yield return new WaitForSeconds(0.2f);
-        rigidbody2D.velocity = (Vector2)new Vector3 (0, 0, 0);
+        rigidbody2D.velocity = Vector2.zero;
         peopleAnimation.Play("Die3"); 
         EffectMusicController.Instance.Play(ufoClip);
         yield return new WaitForSeconds(0.3f);
@@ -429,7 +428,7 @@ public class PeopleController : MonoBehaviour
         isFistDie = false;
         peopleDie = true;
         yield return new WaitForSeconds(0.2f);
-        rigidbody2D.velocity = (Vector2)new Vector3 (0, 0, 0);
+        rigidbody2D.velocity = Vector2.zero;
         yield return new WaitForSeconds(0.2f);
         GameController.lifes--;
         GameController.deathNum++;
