@@ -44,31 +44,29 @@ public class endUICtrl : MonoBehaviour
 		Top2Score = CYVETOPrefs.GetInt ("Top2Score");
 		Top3Score = CYVETOPrefs.GetInt ("Top3Score");
 
-		int temp1, temp2;
-		// temp11 and temp22 order the old top two; temp2 and temp33 order the old third and the
+		// max12 and min12 order the old top two; max3Now and min3Now order the old third and the
 		// new score.
-		int temp11 = Mathf.Max (Top1Score, Top2Score);
-		int temp22 = Mathf.Min (Top1Score, Top2Score);
+		int max12 = Mathf.Max (Top1Score, Top2Score);
+		int min12 = Mathf.Min (Top1Score, Top2Score);
 		// A duplicate score still takes a slot, so two equal scores can fill two places.
-		int temp33 = Mathf.Min (Top3Score, nowScore);
-		temp2 = Mathf.Max (Top3Score, nowScore);
-		temp1 = Mathf.Max (temp11, temp2);
-		Top1Score = temp1;
-		if (temp11 >= temp2) {
-			if (temp22 >= temp2) {
-				Top2Score = temp22;
-				Top3Score = temp2;
-			} else if (temp22 < temp2) {
-				Top2Score = temp2;
-				Top3Score = Mathf.Max (temp22, temp33);
+		int min3Now = Mathf.Min (Top3Score, nowScore);
+		int max3Now = Mathf.Max (Top3Score, nowScore);
+		Top1Score = Mathf.Max (max12, max3Now);
+		if (max12 >= max3Now) {
+			if (min12 >= max3Now) {
+				Top2Score = min12;
+				Top3Score = max3Now;
+			} else if (min12 < max3Now) {
+				Top2Score = max3Now;
+				Top3Score = Mathf.Max (min12, min3Now);
 			}
-		} else if (temp11 < temp2) {
-			if (temp33 > temp11) {
-				Top2Score = temp33;
-				Top3Score = temp11;
-			} else if (temp33 <= temp11) {
-				Top2Score = temp11;
-				Top3Score = Mathf.Max (temp22, temp33);
+		} else if (max12 < max3Now) {
+			if (min3Now > max12) {
+				Top2Score = min3Now;
+				Top3Score = max12;
+			} else if (min3Now <= max12) {
+				Top2Score = max12;
+				Top3Score = Mathf.Max (min12, min3Now);
 			}
 		}
 		CYVETOPrefs.SetInt ("Top1Score", Top1Score);
