@@ -403,7 +403,7 @@ public class ShopButtonManager : MonoBehaviour
 					EffectMusicController.Instance.Play (buy_sucess);
 					Debug.Log ("remove all enemy.....");
 					isRemoveAllEnemy = true;
-					StartCoroutine (changeState1 ());
+					StartCoroutine (endRemoveAllEnemy ());
 				}
 				Item_2Num = Item_2Num - 1;
 			} else {
@@ -418,7 +418,7 @@ public class ShopButtonManager : MonoBehaviour
 	/// Keeps isRemoveAllEnemy true for 1 second so objects polling it in Update, such as UFOCtrl2,
 	/// see it at least once.
 	/// </summary>
-	IEnumerator changeState1(){
+	IEnumerator endRemoveAllEnemy(){
 		yield return new WaitForSeconds (1f);
 		isRemoveAllEnemy = false;
 	}
@@ -432,7 +432,7 @@ public class ShopButtonManager : MonoBehaviour
 					EffectMusicController.Instance.Play (buy_sucess);
 					Debug.Log ("reduce speed....");
 					isReduceSpeed = true;
-					StartCoroutine (changeState2 ());
+					StartCoroutine (endReduceSpeed ());
 				}
 				Item_3Num = Item_3Num - 1;
 			} else {
@@ -447,7 +447,7 @@ public class ShopButtonManager : MonoBehaviour
 	/// The slowdown lasts 5 seconds of scaled time, so it does not run out while the game is
 	/// paused.
 	/// </summary>
-	IEnumerator changeState2(){
+	IEnumerator endReduceSpeed(){
 		yield return new WaitForSeconds (5f);
 		isReduceSpeed = false;
 	}
@@ -461,7 +461,7 @@ public class ShopButtonManager : MonoBehaviour
 					EffectMusicController.Instance.Play (buy_sucess);
 					Debug.Log ("double score...");
 					isDoubleScore = true;
-					StartCoroutine (changeState3 ());
+					StartCoroutine (endDoubleScore ());
 				}
 				Item_4Num = Item_4Num - 1;
 			} else {
@@ -475,7 +475,7 @@ public class ShopButtonManager : MonoBehaviour
 	/// <summary>
 	/// Double score lasts 20 seconds of scaled time.
 	/// </summary>
-	IEnumerator changeState3(){
+	IEnumerator endDoubleScore(){
 		yield return new WaitForSeconds (20f);
 		isDoubleScore = false;
 	}
