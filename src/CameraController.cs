@@ -15,14 +15,14 @@ public class CameraController : MonoBehaviour {
 	{			
 		// Threshold is 2/3 in portrait and 1.5 in landscape, so a 1080x1920 screen (0.5625 <
 		// 0.667) fits width.
-		float screenWidth = 2f/3f;
+		float aspectThreshold = 2f/3f;
         if (Screen.width > Screen.height)
-            screenWidth = 1.5f;
+            aspectThreshold = 1.5f;
 		
 		mainCamera = gameObject.GetComponent<tk2dCamera> ();
 		
 		// pixelWidth and pixelHeight are floats, so the ratio is not truncated.
-		if (camera.pixelWidth / camera.pixelHeight >= screenWidth) {
+		if (camera.pixelWidth / camera.pixelHeight >= aspectThreshold) {
 			mainCamera.resolutionOverride[0].autoScaleMode = tk2dCameraResolutionOverride.AutoScaleMode.FitHeight;
 		} else {
 			mainCamera.resolutionOverride[0].autoScaleMode = tk2dCameraResolutionOverride.AutoScaleMode.FitWidth;
