@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on, related cases together.</summary>
+/// <summary>The rules the features rest on, related cases together.</summary>
 public class RuleTests : Play
 {
 	[Theory]

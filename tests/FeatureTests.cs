@@ -4,8 +4,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test for each of the game's jobs, played from the title.</summary>
-public class JobTests : Play
+/// <summary>One short test for each of the game's features, played from the title.</summary>
+public class FeatureTests : Play
 {
 	[Fact]
 	public void TitleShowsWithItsMusic ()
